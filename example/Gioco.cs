@@ -65,16 +65,41 @@ public static class Gioco {
 		fine.ScoreText = Testo ("Final Score", "", fine.end_panel.transform);
 		fine.NumeriText = Testo ("Numbers Pressed", "", fine.end_panel.transform);
 		fine.end_panel.SetActive (false);
+		Pulsante ("Pause", null, b => fine.PauseGame ());
+		fine.exit_menu = Oggetto ("Pause Menu");
+		ExitMenu esci = fine.exit_menu.AddComponent<ExitMenu> ();
+		fine.exit_menu.AddComponent<Animator> ();
+		Transform menu = fine.exit_menu.transform;
+		Pulsante ("Resume", menu, b => {
+			esci.StartAnimResume ();
+			// The end of the "ResumeExit" animation.
+			esci.NoBlur ();
+			esci.ResumeGame ();
+		});
+		Pulsante ("Quit", menu, b => esci.Quit ());
+		NoSoundInGame suono = Interruttore<NoSoundInGame> ("Sound", menu, "NoSound");
+		suono.SoundSprite = Immagine ("on");
+		suono.NoSoundSprite = Immagine ("off");
+		NoSoundMusicInGame interruttoreMusica = Interruttore<NoSoundMusicInGame> ("Music", menu, "NoSound");
+		interruttoreMusica.MusicSprite = Immagine ("on");
+		interruttoreMusica.NoMusicSprite = Immagine ("off");
+		interruttoreMusica.Musica = Musica ();
+		Oggetto ("CheckMusica").AddComponent<CheckMusica> ().Musica = interruttoreMusica.Musica;
+		fine.exit_menu.SetActive (false);
 
 		GameObject pallini = Oggetto ("Pallini");
 		pallini.AddComponent<Animator> ();
 		pallini.AddComponent<AudioSource> ();
-		AudioSource musica = Oggetto ("Musica").AddComponent<AudioSource> ();
-		musica.clip = Clip ("musica");
-		musica.Play ();
 		Oggetto ("SuonoFine").AddComponent<AudioSource> ().clip = Clip ("suono fine");
 		Oggetto ("Main Camera").AddComponent<Animator> ();
 		Oggetto ("- 3").AddComponent<Animator> ();
+	}
+
+	static GameObject Musica () {
+		AudioSource musica = Oggetto ("Musica").AddComponent<AudioSource> ();
+		musica.clip = Clip ("musica");
+		musica.Play ();
+		return musica.gameObject;
 	}
 
 	static GameObject Tessera (int n, string nome) {
@@ -99,6 +124,21 @@ public static class Gioco {
 		g.AddComponent<Animator> ();
 		g.AddComponent<AudioSource> ();
 		return g;
+	}
+
+	static GameObject Pulsante (string nome, Transform padre, Action<GameObject> premuto) {
+		GameObject g = Oggetto (nome, padre);
+		g.AddComponent<Pulsante> ().premuto = premuto;
+		return g;
+	}
+
+	/// <summary>
+	/// A switch: an image, shown "on", whose click sends the message to its own script.
+	/// </summary>
+	static T Interruttore<T> (string nome, Transform padre, string messaggio) where T : MonoBehaviour, new () {
+		GameObject g = Pulsante (nome, padre, b => b.SendMessage (messaggio));
+		g.AddComponent<Image> ().sprite = Immagine ("on");
+		return g.AddComponent<T> ();
 	}
 
 	static GameObject Oggetto (string nome, Transform padre = null) {
@@ -166,6 +206,18 @@ public static class Gioco {
 			if (t != null && t.enabled) {
 				righe.Add (g.name + ": " + t.text);
 			}
+			Image i = g.GetComponent<Image> ();
+			if (i != null) {
+				righe.Add (g.name + ": " + i.sprite.name);
+			}
+			// A panel, such as a menu, is what has things on it.
+			if (Engine.Objects.Any (c => c.transform.parent == g.transform)) {
+				righe.Add (g.name + ": open");
+			}
+		}
+		AudioSource musica = GameObject.Find ("Musica")?.GetComponent<AudioSource> ();
+		if (musica != null) {
+			righe.Add ("Musica: " + (musica.isPlaying ? "playing" : "paused"));
 		}
 		if (GameObject.Find ("GameControl") != null) {
 			for (int k = 0; k < 16; k += 4) {

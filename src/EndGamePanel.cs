@@ -11,6 +11,11 @@ public class EndGamePanel : MonoBehaviour {
 	public GameObject end_panel;
 	public Text ScoreText;
 	public Text NumeriText;
+	private Animator animCamera;
+
+	void Start () {
+		animCamera = GameObject.Find ("Main Camera").GetComponent<Animator> ();
+	}
 
 	/// <summary>
 	/// Called every frame once the time is out, so it only shows the panel and writes its texts.
@@ -19,5 +24,17 @@ public class EndGamePanel : MonoBehaviour {
 		end_panel.SetActive (true);
 		ScoreText.text = "" + currentScore;
 		NumeriText.text = "" + NumeriPremuti;
+	}
+
+	/// <summary>
+	/// The pause button: the reverse of ExitMenu.ResumeGame and NoBlur.
+	/// </summary>
+	public void PauseGame(){
+		exit_menu.SetActive (true);
+		Time.timeScale = 0;
+		paused = true;
+		GameObject.Find ("Musica").GetComponent<AudioSource> ().Pause ();
+		GameObject.Find ("SuonoFine").GetComponent<AudioSource> ().Pause ();
+		animCamera.SetTrigger ("Blur");
 	}
 }

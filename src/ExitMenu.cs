@@ -34,8 +34,11 @@ public class ExitMenu : MonoBehaviour
 			AudioSource doomsound = GameObject.Find ("SuonoFine").GetComponent<AudioSource> ();
 			doomsound.UnPause ();
 		}
-		//Unpause music
-		musica.UnPause();
+		//Unpause music, unless it is switched off
+		if(!GameObject.Find ("Sound Options").GetComponent<Sound> ().music)
+		{
+			musica.UnPause();
+		}
 
 	}
 
