@@ -22,12 +22,54 @@ public static class Gioco {
 
 	public static void Avvia () {
 		Engine.Reset ();
+		Engine.Scenes.Add (Menu);
 		Engine.Scenes.Add (Partita);
 		SceneManager.LoadScene (0);
 	}
 
-	static void Partita () {
+	static void Menu () {
 		Oggetto ("Sound Options").AddComponent<Sound> ();
+		NoSounButton interruttoreMusica = Interruttore<NoSounButton> ("Music", null, "NoMusic");
+		interruttoreMusica.MusicSprite = Immagine ("on");
+		interruttoreMusica.NoMusicSprite = Immagine ("off");
+		interruttoreMusica.Musica = Musica ();
+		NoSoundButton suono = Interruttore<NoSoundButton> ("Sound", null, "NoSound");
+		suono.SoundSprite = Immagine ("on");
+		suono.NoSoundSprite = Immagine ("off");
+
+		GameObject dialogo = Oggetto ("ExitMainMenu");
+		ExitMainMenu esci = dialogo.AddComponent<ExitMainMenu> ();
+		dialogo.AddComponent<Animator> ();
+		esci.exit_menu = Oggetto ("Exit Menu");
+		Pulsante ("Resume", esci.exit_menu.transform, b => {
+			esci.StartAnimResume ();
+			// The end of the "ResumeExit" animation.
+			esci.ResumeGameMainMenu ();
+		});
+		Pulsante ("Quit", esci.exit_menu.transform, b => esci.Quit ());
+		esci.exit_menu.SetActive (false);
+		Pulsante ("Exit", null, b => esci.exit_menu.SetActive (true));
+		Pulsante ("Play", null, b => SceneManager.LoadScene (1));
+
+		GameObject[] numeri = Enumerable.Range (1, 10).Select (Numero).ToArray ();
+		for (int k = 0; k < 16; k += 5) {
+			GameObject posto = Oggetto ("RandomNumberDiff");
+			posto.transform.position = Caselle [k];
+			posto.AddComponent<RandomNumberDiff> ().spriteNumeri = numeri;
+		}
+		Oggetto ("Chartboost").AddComponent<Chartboostpersistent> ();
+	}
+
+	/// <summary>
+	/// A number for the menu's decorations.
+	/// </summary>
+	static GameObject Numero (int n) {
+		GameObject g = Engine.Prefab ("" + n);
+		g.AddComponent<SpriteRenderer> ().sprite = Immagine ("" + n);
+		return g;
+	}
+
+	static void Partita () {
 		GameObject control = Oggetto ("GameControl");
 		Sequenza sequenza = control.AddComponent<Sequenza> ();
 		TimeControlSequence tempo = control.AddComponent<TimeControlSequence> ();
@@ -223,6 +265,8 @@ public static class Gioco {
 			for (int k = 0; k < 16; k += 4) {
 				righe.Add (k + ": " + string.Join (" ", Enumerable.Range (k, 4).Select (Etichetta)));
 			}
+		} else {
+			righe.Add ("Numbers: " + string.Join (" ", Engine.Objects.Select (g => g.GetComponent<SpriteRenderer> ()?.sprite.name).Where (n => n != null)));
 		}
 		return string.Join ("\n", righe) + "\n";
 	}

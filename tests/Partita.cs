@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// A game as the example starts it; the engine's state is static, so the tests run one at a time.
+/// A game as the example starts it, from the menu; the engine's state is static, so the tests run one at a time.
 /// </summary>
 public abstract class Partita {
 
@@ -13,10 +13,14 @@ public abstract class Partita {
 	protected readonly TimeControlSequence tempo;
 	protected readonly ScoreManager punteggio;
 
-	protected Partita () {
+	protected Partita (bool gioca = true) {
 		Gioco.Avvia ();
 		Random.InitState (3);
 		Gioco.Comando ("");
+		if (!gioca) {
+			return;
+		}
+		Gioco.Comando ("play");
 		sequenza = Su<Sequenza> ("GameControl");
 		tempo = Su<TimeControlSequence> ("GameControl");
 		punteggio = Su<ScoreManager> ("GameControl");
