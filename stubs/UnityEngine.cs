@@ -120,10 +120,6 @@ namespace UnityEngine {
 				Schedule (t, t.routine.Current is WaitForSeconds w ? w.seconds : 0);
 			}
 		}
-
-		internal static void Print (string line) {
-			Console.WriteLine (line);
-		}
 	}
 
 	class Timer {
@@ -328,7 +324,7 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) {
-			Engine.Print ("[log] " + message);
+			Console.WriteLine ("[log] " + message);
 		}
 	}
 
@@ -354,7 +350,7 @@ namespace UnityEngine {
 
 		public void SetTrigger (string name) {
 			triggers.Add (name);
-			Engine.Print ("[anim] " + gameObject.name + ": " + name);
+			Console.WriteLine ("[anim] " + gameObject.name + ": " + name);
 		}
 
 		public void SetBool (string name, bool value) {
@@ -407,7 +403,7 @@ namespace UnityEngine {
 
 		static void Hear (string line) {
 			if (AudioListener.volume > 0) {
-				Engine.Print ("[sound] " + line);
+				Console.WriteLine ("[sound] " + line);
 			}
 		}
 	}
@@ -431,7 +427,7 @@ namespace UnityEngine.SocialPlatforms {
 
 		public void ReportProgress (string achievementID, double progress, Action<bool> callback) {
 			achievements [achievementID] = progress;
-			Engine.Print ("[achievement] " + achievementID + " " + progress + "%");
+			Console.WriteLine ("[achievement] " + achievementID + " " + progress + "%");
 			callback (true);
 		}
 	}
