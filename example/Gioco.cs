@@ -230,8 +230,8 @@ public static class Gioco {
 			float.TryParse (parole [1], NumberStyles.Float, CultureInfo.InvariantCulture, out float secondi);
 			Engine.Run (secondi);
 		} else {
-			if (parole [0] == "tap" && int.TryParse (parole [1], out int k) && k >= 0 && k < 16 && Su (k) != null) {
-				Engine.Click (Su (k));
+			if (parole [0] == "tap" && int.TryParse (parole [1], out int k) && k >= 0 && k < 16 && Su (k) is GameObject cella) {
+				Engine.Click (cella);
 			} else if (parole [0].Length > 0) {
 				GameObject b = GameObject.Find (char.ToUpper (parole [0] [0]) + parole [0].Substring (1));
 				b?.GetComponent<Pulsante> ()?.premuto (b);

@@ -185,8 +185,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public bool activeSelf { get { return active; } }
-
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
