@@ -25,13 +25,13 @@ public class MoltiplicatoreX2 : MonoBehaviour {
 		animPalline = GameObject.Find ("Pallini").GetComponent<Animator> ();
 	}
 	void OnMouseDown ()	{
-		Achievement ();
 		anim.SetTrigger ("Touch");
 		Start2x ();
 		spriteRenderer.sprite = pressed;
-		// Doubles once per instance. doublemolt tells SpawnNumbers to undo it, so both must change
-		// together.
+		// Doubles and reports achievements once per instance. doublemolt tells SpawnNumbers to undo
+		// it, so both must change together.
 		if (!activate) {
+			Achievement ();
 			animPalline.SetBool ("Moltip2X", true);
 			activate = true;
 			// For example, 2.5 becomes 5.0.

@@ -44,7 +44,9 @@ public class OrderTheNumberBoostUp : MonoBehaviour {
 
 	void OnMouseDown()
 	{
-		Achievement ();
+		if (!press) {
+			Achievement ();
+		}
 		anim.SetTrigger ("Touch");
 		ChangeMusic ();
 		spriteRenderer.sprite = pressed;

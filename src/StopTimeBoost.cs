@@ -25,12 +25,12 @@ public class StopTimeBoost : MonoBehaviour {
 		spriteRenderer = GetComponent<SpriteRenderer>();
 	}
 	void OnMouseDown ()	{
-		Achievement ();
 		anim.SetTrigger ("Touch");
 		spriteRenderer.sprite = pressed;
-		// Only the first tap on this instance starts the pause. Later taps still report
-		// achievements and replay the touch animation.
+		// Only the first tap on this instance starts the pause and reports achievements. Later
+		// taps only replay the touch animation.
 		if (!timeStopped){
+			Achievement ();
 			timeStopped = true;
 			animPalline.SetBool ("StopTime", true);
 			timeControlSequence.StartStop ();
