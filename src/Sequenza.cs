@@ -87,15 +87,15 @@ public class Sequenza : MonoBehaviour {
 			if (copySpawnPosition.Count == 0) {
 				return;
 			}
-			int a = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+			int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
 			// From the ninth round on (nTurno 8+), the alternative prefabs are used. Both arrays
 			// need at least n entries.
 			if (nTurno < 8) {
-				Instantiate (spriteNumeri [i], copySpawnPosition [a], transform.rotation);
+				Instantiate (spriteNumeri [i], copySpawnPosition [slot], transform.rotation);
 			} else {
-				Instantiate (spriteNumeriDiff [i], copySpawnPosition [a], transform.rotation);
+				Instantiate (spriteNumeriDiff [i], copySpawnPosition [slot], transform.rotation);
 			}
-			copySpawnPosition.RemoveAt (a);
+			copySpawnPosition.RemoveAt (slot);
 		}
 
 		// Each roll is independent. For 7–10 tiles the chances are about 10% order, 8% double and
@@ -104,42 +104,42 @@ public class Sequenza : MonoBehaviour {
 			if(n > 6 && n < 11){
 				if (UnityEngine.Random.value > 0.9) {
 					NPowerUp ++;
-					int u = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (OrderBoostUp, copySpawnPosition [u], transform.rotation);
-					copySpawnPosition.RemoveAt (u);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (OrderBoostUp, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 				if (UnityEngine.Random.value > 0.92) {
 					NPowerUp ++;
-					int j = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (MoltiplicBoost, copySpawnPosition [j], transform.rotation);
-					copySpawnPosition.RemoveAt (j);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (MoltiplicBoost, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 				// Stop time is skipped while a pause runs or with 5 seconds or less left.
 				if (UnityEngine.Random.value > 0.94 && !ThereIsStopTime && timeControlSequence.time > 5) {
 					NPowerUp ++;
-					int o = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (StopTime, copySpawnPosition [o], transform.rotation);
-					copySpawnPosition.RemoveAt (o);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (StopTime, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 			}
 			if(n >= 11){
 				if (UnityEngine.Random.value > 0.86) {
 					NPowerUp ++;
-					int l = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (OrderBoostUp, copySpawnPosition [l], transform.rotation);
-					copySpawnPosition.RemoveAt (l);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (OrderBoostUp, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 				if (UnityEngine.Random.value > 0.88) {
 					NPowerUp ++;
-					int r = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (MoltiplicBoost, copySpawnPosition [r], transform.rotation);
-					copySpawnPosition.RemoveAt (r);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (MoltiplicBoost, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 				if (UnityEngine.Random.value > 0.9 && !ThereIsStopTime && timeControlSequence.time > 5) {
 					NPowerUp ++;
-					int p = UnityEngine.Random.Range (0, copySpawnPosition.Count);
-					Instantiate (StopTime, copySpawnPosition [p], transform.rotation);
-					copySpawnPosition.RemoveAt (p);
+					int slot = UnityEngine.Random.Range (0, copySpawnPosition.Count);
+					Instantiate (StopTime, copySpawnPosition [slot], transform.rotation);
+					copySpawnPosition.RemoveAt (slot);
 				}
 			}
 			// Counts only power-ups spawned this round.
