@@ -224,7 +224,7 @@ public class Sequenza : MonoBehaviour {
 		animPalline.SetBool ("OrderBoostUp", false);
 		GameObject[] Number = GameObject.FindGameObjectsWithTag ("Numeri");
 		GameObject[] BLocchiVuoti = GameObject.FindGameObjectsWithTag ("Vuoto");
-		GameObject[] BoostOrder = GameObject.FindGameObjectsWithTag ("Boost");
+		GameObject[] Boost = GameObject.FindGameObjectsWithTag ("Boost");
 		for (int i = 0; i < Number.Length; i ++) {
 			Destroy(Number[i]);
 			// More tagged tiles than numeri entries can exist, so the index is checked.
@@ -237,8 +237,8 @@ public class Sequenza : MonoBehaviour {
 			Destroy(BLocchiVuoti[i]);
 		}
 
-		for (int i = 0; i < BoostOrder.Length; i ++) {
-			Destroy(BoostOrder[i]);
+		for (int i = 0; i < Boost.Length; i ++) {
+			Destroy(Boost[i]);
 		}
 	}
 }
