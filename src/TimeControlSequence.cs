@@ -14,7 +14,7 @@ public class TimeControlSequence : MonoBehaviour {
 	private AudioSource suonofine;
 	public AudioClip GongFinale;
 	private bool oneTime;
-	private bool OneTime2;
+	private bool oneTimeGong;
 	public AudioClip suonoPress;
 
 	private Animator animPalline;
@@ -40,9 +40,9 @@ public class TimeControlSequence : MonoBehaviour {
 			TimeText.text = time + "''";
 		} else {
 			TimeText.text = "0 ''";
-			if(!OneTime2){
+			if(!oneTimeGong){
 				ChangeMusic ();
-				OneTime2 = true;
+				oneTimeGong = true;
 			}
 			Finish = true;
 			Number = GameObject.FindGameObjectsWithTag ("Numeri");
